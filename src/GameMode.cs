@@ -1,0 +1,6 @@
+public enum GameMode
+{
+	CareerMode,
+	FreeMode,
+	HTP
+}
