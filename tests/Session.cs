@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the example's scenes from a clean state and types commands into the host.</summary>
+public static class Session
+{
+	static void Clean()
+	{
+		PlayerPrefs.DeleteAll();
+		GameConstants.levelNo = 0;
+		GameConstants.selectedCarIndex = 0;
+		GameConstants.CurrentGameMode = GameMode.CareerMode;
+		GameConstants.TrafficCollisionCount = 0;
+		Time.timeScale = 1f;
+		Engine.exceptions = 0;
+	}
+
+	public static void Menu()
+	{
+		Clean();
+		Host.Start();
+	}
+
+	public static void Game(int levelNo, int car = 0, GameMode mode = GameMode.CareerMode)
+	{
+		Clean();
+		Host.Start();
+		GameConstants.levelNo = levelNo;
+		GameConstants.selectedCarIndex = car;
+		GameConstants.CurrentGameMode = mode;
+		Host.Load("Game");
+	}
+
+	/// <summary>Runs the commands and returns what they printed.</summary>
+	public static string Do(params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		var printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			foreach (string command in commands)
+				Host.Do(command);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return printed.ToString();
+	}
+
+	public static GameObject Get(string name) { return Engine.FindAny(name); }
+	public static string Text(string name) { return Get(name).GetComponent<TextMesh>().text; }
+	public static bool On(string name) { return Get(name).activeInHierarchy; }
+}
