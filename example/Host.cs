@@ -38,6 +38,7 @@ public static class Host
 		if (words.Length == 0)
 			return true;
 		string arg = words.Length > 1 ? words[1] : null;
+		int loads = Engine.loads;
 		switch (words[0])
 		{
 			case "tap": Drag(Active(arg), 0f); break;
@@ -72,6 +73,8 @@ public static class Host
 			case "quit": return false;
 			default: Console.WriteLine(Usage); break;
 		}
+		if (Engine.loads != loads)
+			Console.WriteLine("[scene " + Application.loadedLevelName + " loaded]");
 		return !Engine.quit;
 	}
 

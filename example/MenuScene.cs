@@ -78,7 +78,7 @@ public static class MenuScene
 		GameObject fly = Button("FlyButton", levels, -94f, -4f);
 		GameObject back = Button("BackButton", levels, -106f, 4f);
 		GameObject levelLocked = Obj("LockedDialog", levels, -100f, 0f, -2f);
-		Button("LockedDialogOkButton", levelLocked, 0f, -1f);
+		Button("LockedDialogOkButton", levelLocked, 0f, -3f);
 		GameObject prefabs = Off(Obj("Prefabs", null, 0f, -1000f));
 		GameObject lockedBg = Obj("LockedBg", prefabs, 0f, 0f, 0f, "LockSprite");
 		lockedBg.AddComponent<SpriteRenderer>();

@@ -20,10 +20,13 @@ public static class Session
 		Engine.exceptions = 0;
 	}
 
-	public static void Menu()
+	/// <summary>The menu scene, after the prefs given as "key=value"; returns what it printed.</summary>
+	public static string Menu(params string[] prefs)
 	{
 		Clean();
-		Host.Start();
+		foreach (string pref in prefs)
+			PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
+		return Capture(Host.Start);
 	}
 
 	public static void Game(int levelNo, int car = 0, GameMode mode = GameMode.CareerMode)
@@ -39,13 +42,17 @@ public static class Session
 	/// <summary>Runs the commands and returns what they printed.</summary>
 	public static string Do(params string[] commands)
 	{
+		return Capture(() => { foreach (string command in commands) Host.Do(command); });
+	}
+
+	public static string Capture(Action action)
+	{
 		TextWriter console = Console.Out;
 		var printed = new StringWriter();
 		Console.SetOut(printed);
 		try
 		{
-			foreach (string command in commands)
-				Host.Do(command);
+			action();
 		}
 		finally
 		{

@@ -34,6 +34,8 @@ namespace UnityEngine
 		public static bool quit;
 		/// <summary>Exceptions thrown by scripts so far; each is printed, as Unity's console would.</summary>
 		public static int exceptions;
+		/// <summary>Scenes loaded so far.</summary>
+		public static int loads;
 		/// <summary>The texts GUI.Box drew in the last OnGUI pass.</summary>
 		public static IList<string> GuiTexts { get { return gui; } }
 
@@ -60,6 +62,7 @@ namespace UnityEngine
 			pressed = null;
 			Application.loadedLevel = index;
 			levelLoadTime = time;
+			loads++;
 			building = true;
 			scenes[index].Value();
 			building = false;
@@ -121,17 +124,27 @@ namespace UnityEngine
 		public static void ReleaseMouse() { mouseHeld = false; mouseUp = true; }
 		public static void ReleaseKey(KeyCode key) { keysUp.Add(key); }
 
-		/// <summary>Any object of the scene by name, active or not.</summary>
-		public static GameObject FindAny(string name) { return objects.Find(g => g.name == name && !g.destroyed); }
+		/// <summary>An object of the scene by name, an active one first.</summary>
+		public static GameObject FindAny(string name)
+		{
+			return GameObject.Find(name) ?? objects.Find(g => g.name == name && !g.destroyed);
+		}
 
-		/// <summary>The point on the screen where the highest camera that sees it shows this object.</summary>
+		/// <summary>The middle of the part of the object's collider (or else of its position) that
+		/// the highest camera showing it has on the screen.</summary>
 		public static Vector3? ScreenPointOf(GameObject target)
 		{
+			var collider = target.GetComponent<Collider>();
 			foreach (Camera cam in Cameras())
 			{
-				Vector3 p = cam.WorldToScreenPoint(target.transform.position);
-				if (p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height)
-					return p;
+				Vector3 min = target.transform.position, max = min;
+				if (collider != null)
+					collider.Box(out min, out max);
+				Vector3 a = cam.WorldToScreenPoint(min), b = cam.WorldToScreenPoint(max);
+				float x0 = Mathf.Max(0f, Mathf.Min(a.x, b.x)), x1 = Mathf.Min(Screen.width, Mathf.Max(a.x, b.x));
+				float y0 = Mathf.Max(0f, Mathf.Min(a.y, b.y)), y1 = Mathf.Min(Screen.height, Mathf.Max(a.y, b.y));
+				if (a.z > 0 && x0 <= x1 && y0 <= y1)
+					return new Vector3((x0 + x1) / 2f, (y0 + y1) / 2f, a.z);
 			}
 			return null;
 		}
