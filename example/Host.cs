@@ -131,6 +131,8 @@ public static class Host
 	{
 		if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Vector3))
 			return " " + name + "=" + Convert.ToString(value, CultureInfo.InvariantCulture);
+		if (type == typeof(Material))
+			return " color=" + ((Material)value).color;
 		if (typeof(UnityEngine.Object).IsAssignableFrom(type))
 			return " " + name + "=" + (value == null ? "none" : ((UnityEngine.Object)value).name);
 		return "";

@@ -29,15 +29,17 @@ public static class Session
 		return Capture(Host.Start);
 	}
 
-	public static void Game(int levelNo, int car = 0, GameMode mode = GameMode.CareerMode)
+	/// <summary>The Game scene with that level (0-based), car and mode chosen.</summary>
+	public static void Game(int levelNo, int car = 0, GameMode mode = GameMode.CareerMode, params string[] prefs)
 	{
-		Clean();
-		Host.Start();
+		Menu(prefs);
 		GameConstants.levelNo = levelNo;
 		GameConstants.selectedCarIndex = car;
 		GameConstants.CurrentGameMode = mode;
-		Host.Load("Game");
+		Capture(() => Host.Load("Game"));
 	}
+
+	public static T Script<T>(string name) where T : class { return Get(name).GetComponent<T>(); }
 
 	/// <summary>Runs the commands and returns what they printed.</summary>
 	public static string Do(params string[] commands)
