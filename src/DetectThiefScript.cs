@@ -32,7 +32,7 @@ public class DetectThiefScript : MonoBehaviour {
 			doesHit=false;
 			if(hit.collider!=null)
 			{	
-				if(hit.collider.transform.tag =="ThiefCarss")//Detect Thief Cars
+				if(hit.collider.transform.tag =="ThiefCars")//Detect Thief Cars
 				{
 					hit.collider.transform.GetComponent<Way_Points>().follow=false;//Stop thief from moving
 					isThiefCaught=true;

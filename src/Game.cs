@@ -309,13 +309,12 @@ public class Game : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Adds to the cash earned this run, but the label shows the saved total. Update overwrites the
-	/// label with currentCash on the next frame anyway.
+	/// Adds to the cash earned this run and shows it, as Update does.
 	/// </summary>
 	public void SetCash(int cash)
 	{
 		currentCash  = currentCash +  cash;
-		text_gamecash.text =  GameConstants.totalCash+"";
+		text_gamecash.text =  currentCash+"";
 	}
 	void Update()
 	{ 
@@ -391,8 +390,7 @@ public class Game : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The new total is written to PlayerPrefs only when this level raises the unlocked count.
-	/// Replaying an earlier level adds to totalCash in memory only.
+	/// The new total is saved on every success; the unlocked count only rises.
 	/// </summary>
 	public  void MissionComplete(){
 		GameConstants.totalCash = GameConstants.totalCash+currentCash;
@@ -405,9 +403,9 @@ public class Game : MonoBehaviour
 		int levels = GameConstants.levelNo+1;
 		if(PlayerPrefs.GetInt("unlockedlevels") < levels){
 			PlayerPrefs.SetInt("unlockedlevels",levels);
-			PlayerPrefs.SetInt("totalcash",GameConstants.totalCash);
-			PlayerPrefs.Save();
 		}
+		PlayerPrefs.SetInt("totalcash",GameConstants.totalCash);
+		PlayerPrefs.Save();
 		
 
 
@@ -676,11 +674,10 @@ public class Game : MonoBehaviour
 		GameConstants.Reset();
 		GameConstants.levelNo = GameConstants.levelNo+1;
 		
-		// Clamps to totalLevels, not totalLevels minus 1, so the index can go one past the last
-		// level.
+		// Clamps to the last level.
 		if(GameConstants.levelNo >= GameConstants.totalLevels)
 		{
-			GameConstants.levelNo = GameConstants.totalLevels;
+			GameConstants.levelNo = GameConstants.totalLevels - 1;
 		}
 		gameTimer.reset();
 		MoveToNextLevel();

@@ -14,7 +14,7 @@ public static class GameConstants {
 	public static int totalCash;
 	public static int ss = 20,mm;
 	/// <summary>
-	/// Used by Game as the highest allowed levelNo, and levelNo is 0-based.
+	/// The number of levels; levelNo is 0-based, so the last level is totalLevels - 1.
 	/// </summary>
 	public static int totalLevels  = 12;
 	public static int levelNo;

@@ -53,8 +53,8 @@ public class LevelSelectionScript : MonoBehaviour {
 				unlockedLevels = PlayerPrefs.GetInt ("unlockedlevels");
 
 				// Hides the first child of Level1 through Level(unlockedLevels + 1), the same
-				// range the lock test below leaves open. Each of those children must exist.
-				unlockLevels (unlockedLevels + 1);
+				// range the lock test below leaves open, but no further than the level tiles.
+				unlockLevels (Mathf.Min(unlockedLevels + 1, transform.childCount));
 
 				Debug.Log ("Unlocked Levels PerefsSaved=" + unlockedLevels);
 

@@ -237,4 +237,42 @@ public class GameTests
 		Assert.False(GameConstants.isGameOver);
 		Assert.False(On("GameOverDialog"));
 	}
+
+	[Fact]
+	public void TheCashLabelShowsThisRunsCashInFreeMode()
+	{
+		Game(0, 0, GameMode.FreeMode, "totalcash=500");
+		Do("wait 4", "goto PickUp1");
+		Assert.Equal("90", Text("text_gamecash"));
+	}
+
+	[Fact]
+	public void NextOnTheLastLevelStaysOnIt()
+	{
+		Game(11);
+		Capture(() => Script<Game>("PoliceCar1").NextButtonClickListener(null));
+		Do("wait 0.1");
+		Assert.Equal(11, GameConstants.levelNo);
+		Assert.Equal("Level 12", Text("LevelNo"));
+		Assert.Equal(0, Engine.exceptions);
+	}
+
+	[Fact]
+	public void AThiefCarInFrontOfTheCarStops()
+	{
+		Game(5);
+		Do("wait 6");
+		Assert.False(Script<Way_Points>("ThiefCar2").follow);
+		Assert.InRange(Get("ThiefCar2").transform.position.x, 196f, 198f);
+		Assert.True(Script<DetectThiefScript>("PoliceCar1").isThiefCaught);
+	}
+
+	[Fact]
+	public void ReplayingALevelSavesTheCashButNotALowerProgress()
+	{
+		Game(0, 0, GameMode.CareerMode, "unlockedlevels=3", "totalcash=100");
+		Do("wait 4", "goto PickUp1", "wait 4.1");
+		Assert.Contains("totalcash\t190", System.IO.File.ReadAllText(PlayerPrefs.FileName));
+		Assert.Equal(3, PlayerPrefs.GetInt("unlockedlevels"));
+	}
 }

@@ -147,4 +147,13 @@ public class MenuTests
 		Assert.Equal(GameMode.FreeMode, GameConstants.CurrentGameMode);
 		Assert.Equal("Game", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void LevelSelectionWorksAfterTheLastLevelIsWon()
+	{
+		Menu("unlockedlevels=12");
+		Do("tap PlayButton", "tap SelectButton", "drag Levels -2000", "tap Level12");
+		Assert.Equal("Level 12", Text("LevelText"));
+		Assert.Equal(0, Engine.exceptions);
+	}
 }
