@@ -25,7 +25,7 @@ namespace UnityEngine
 		static bool building;
 		static int levelToLoad = -1;
 		static Collider pressed;
-		internal static double time, levelLoadTime, unscaledTime;
+		internal static double time, levelLoadTime;
 		internal static bool mouseHeld, mouseDown, mouseUp;
 		internal static Vector3 mousePosition;
 		internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
@@ -74,7 +74,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame of 1/60 s.</summary>
 		public static void Frame()
 		{
-			unscaledTime += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			time += Time.deltaTime;
 			StartPass();
@@ -417,7 +416,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
 		public static float time { get { return (float)Engine.time; } }
 		public static float timeSinceLevelLoad { get { return (float)(Engine.time - Engine.levelLoadTime); } }
-		public static float realtimeSinceStartup { get { return (float)Engine.unscaledTime; } }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -426,7 +424,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition { get { return Engine.mousePosition; } }
-		public static bool GetMouseButton(int button) { return button == 0 && Engine.mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && Engine.mouseUp; }
 		public static bool GetKeyUp(KeyCode key) { return Engine.keysUp.Contains(key); }

@@ -283,7 +283,6 @@ namespace UnityEngine
 			Engine.changed++;
 		}
 
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 		public Quaternion rotation
 		{

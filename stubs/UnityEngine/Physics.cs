@@ -72,13 +72,11 @@ namespace UnityEngine
 		public Collider collider;
 		public float distance;
 		public Vector3 point;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public static class Physics
