@@ -41,7 +41,6 @@ namespace UnityEngine
 	{
 		Material own;
 		public Material material { get { return own ?? (own = new Material()); } set { own = value; } }
-		internal override void ResetState() { own = own == null ? null : new Material { color = own.color }; }
 	}
 
 	public class Sprite : Object { }
