@@ -35,6 +35,9 @@ public class ComponentTests
 		Do("wait 0.05");
 		// 10 on z gives -2 x 10 x 10 x 0.5 = -100 N, taken off the set speed over one step.
 		Assert.Equal(10f - 100f / 1000f / 60f, Script<Rigidbody>("PoliceCar1").velocity.z, 4);
+		// Frames without a physics step add no drag.
+		Do("tap PauseButton", "wait 30", "tap ResumeButton");
+		Assert.Equal(10f - 100f / 1000f / 60f, Script<Rigidbody>("PoliceCar1").velocity.z, 4);
 	}
 
 	[Fact]
