@@ -40,9 +40,11 @@ public class CarSelectionScript : UnityEngine.MonoBehaviour
 			for (int i = 0; i < Cars.Length; i++ )
 			{
 				Cars[i].gameObject.SetActive(false);
+				CarSpecs[i].gameObject.SetActive(false);
 			}
 
 			Cars[selectedIndex].gameObject.SetActive(true);
+			CarSpecs[selectedIndex].gameObject.SetActive(true);
 			
 			// Buttons are looked up in Start, which runs after the first OnEnable, so these checks
 			// skip them on that first enable.
@@ -66,6 +68,8 @@ public class CarSelectionScript : UnityEngine.MonoBehaviour
 			if( CarBuyButton )
 			{
 				CarBuyButton.gameObject.SetActive(false);
+				// The labels follow the first car again.
+				ResetPrices();
 			}
 		}
 	}

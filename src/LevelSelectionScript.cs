@@ -99,7 +99,7 @@ public class LevelSelectionScript : MonoBehaviour {
 								LevelController.tagging = i;
 
 								if (i > unlockedLevels) {
-										GameObject bg = (GameObject)Instantiate (Prefab_LockedBg, Vector3.zero, Quaternion.identity);
+										GameObject bg = (GameObject)Instantiate (Prefab_LockedBg, child.position, Quaternion.identity);
 										bg.transform.parent = LevelController.transform;
 
 										LevelController.isLocked = true;

@@ -70,6 +70,11 @@ public class MenuTests
 		Assert.Equal("0", Text("text_price"));
 		Assert.False(On("LockSprite"));
 		Assert.False(On("CarBuyButton"));
+		// Entered again, the screen shows the first car with its own spec and labels.
+		Do("tap NextButton", "tap BackButton", "tap PlayButton");
+		Assert.True(On("CarSpec1"));
+		Assert.False(On("CarSpec4"));
+		Assert.Equal(new[] { "0", "1000" }, new[] { Text("text_price"), Text("text_enginepower") });
 	}
 
 	[Fact]
@@ -112,6 +117,7 @@ public class MenuTests
 		Assert.Equal("Level 3", Text("LevelText"));
 		Assert.Equal(2, GameConstants.levelNo);
 		Assert.Equal("2D/Level Selection/Levels/3-2", Get("Level3").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(Get("Level4").transform.position, Get("Level4").transform.FindChild("LockedBg(Clone)").position);
 		Do("tap Level4");
 		Assert.True(On("LockedDialog"));
 		Do("tap LockedDialogOkButton", "drag Levels -200", "drag Levels -2000");
