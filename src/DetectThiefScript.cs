@@ -70,6 +70,7 @@ public class DetectThiefScript : MonoBehaviour {
 						carDrivingScriptObj.PauseCar();
 						GameConstants.TrafficCollisionCount=0;
 						timeLeft = 1;
+						StartCoroutine(timeFunction());
 					}
 					else
 					{
@@ -91,6 +92,7 @@ public class DetectThiefScript : MonoBehaviour {
 					carDrivingScriptObj.PauseCar();
 					GameConstants.TrafficCollisionCount=0;					
 					timeLeft = 1;
+					StartCoroutine(timeFunction());
 				}
 				else if(timeLeft==0)
 				{

@@ -374,13 +374,13 @@ public class Game : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// When the remaining seconds hit exactly 0 and a minute is left, one minute becomes 60 more
-	/// seconds. The test is equality, so a frame that skips past zero misses the rollover.
+	/// When the remaining seconds reach 0 and a minute is left, one minute becomes 60 more
+	/// seconds, also when a frame skips past zero.
 	/// </summary>
 	public void CalculateTime(){
 		seconds = gameTimer.GetElapsedTime();
 		int temp = ss-seconds;
-		if(temp == 0){
+		if(temp <= 0){
 			if(mm!=0){
 				ss+=60; mm--;
 			}

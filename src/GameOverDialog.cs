@@ -81,7 +81,6 @@ public class GameOverDialog : MonoBehaviour{
         caption_failed.SetActive(false);
         caption_levelcomplete.SetActive(true);
 
-		transform.gameObject.SetActive(true);
 
 
 		NextButton.gameObject.SetActive(true);
@@ -100,6 +99,8 @@ public class GameOverDialog : MonoBehaviour{
 
 
 		}
+		// Shown last, so that OnEnable animates the buttons as they will stay.
+		transform.gameObject.SetActive(true);
 
 
        

@@ -130,12 +130,14 @@ public class PickPoint : MonoBehaviour
 				GameConstants.isMissionCompleted = true;
 			 	missionDialog.ShowObjectiveComplete();
 				Controllers.SetActive(false);
-				if(GameConstants.levelNo != 0 || GameConstants.levelNo != 1 || GameConstants.levelNo != 2 || GameConstants.levelNo != 3 || GameConstants.levelNo != 4)
+				if(GameConstants.levelNo != 0 && GameConstants.levelNo != 1 && GameConstants.levelNo != 2 && GameConstants.levelNo != 3 && GameConstants.levelNo != 4)
 				{
 				StartCoroutine(MissionCompleteCoroutine(4f, previousPoint_.gameObject));
 				}
 				else
 				{
+				// Traffic that Start hid can no longer be found.
+				if(objectiveScript.GetTrafficVisibleState() != 0)
 				GameObject.FindGameObjectWithTag("TotalTraffic").SetActive(false);
 				StartCoroutine(MissionCompleteCoroutine(0f, previousPoint_.gameObject));
 				}

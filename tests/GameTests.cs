@@ -58,6 +58,11 @@ public class GameTests
 		Assert.Equal("690", Text("text_gamecash"));
 		Assert.False(Script<Way_Points>("ThiefCar3").follow);
 		Assert.True(GameConstants.isMissionCompleted);
+		// On the last level Next stays hidden and the dialog still pauses the game.
+		Do("wait 16");
+		Assert.True(On("GameOverDialog"));
+		Assert.False(On("NextButton"));
+		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(0, Engine.exceptions);
 	}
 
@@ -89,7 +94,7 @@ public class GameTests
 	public void MissionCompleteSavesProgressAndShowsSuccessAndRateUs()
 	{
 		Game(0, 0, GameMode.CareerMode, "totalcash=100", "rateus=2");
-		Do("wait 4", "goto PickUp1", "wait 4.1");
+		Do("wait 4", "goto PickUp1", "wait 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("unlockedlevels"));
 		Assert.Equal(190, PlayerPrefs.GetInt("totalcash"));
 		Assert.False(On("ChaseAnimation"));
@@ -97,9 +102,16 @@ public class GameTests
 		Assert.True(On("caption_levelcomplete"));
 		Assert.Equal("90", Text("text_cash"));
 		Assert.Equal("190", Text("text_totalcash"));
-		Assert.Equal("0:8", Text("text_time"));
+		Assert.Equal("0:4", Text("text_time"));
 		Assert.True(On("RateUsDialog"));
 		Assert.Equal(3, PlayerPrefs.GetInt("rateus"));
+		Assert.Equal(0, Engine.exceptions);
+
+		// Levels 1 to 5 end at once and hide the traffic.
+		Game(1);
+		Do("wait 4", "goto PetrolPump1", "wait 7", "goto PickUp2", "wait 1");
+		Assert.True(On("GameOverDialog"));
+		Assert.False(On("TotalTraffic"));
 	}
 
 	[Fact]
@@ -153,6 +165,14 @@ public class GameTests
 		Do("wait 4", "goto TrafficCar1");
 		Assert.Equal("0", Text("LivesText"));
 		Assert.True(GameConstants.isGameOver);
+
+		// The cooldown after the hit that pauses the car also ends.
+		Game(1, 0, GameMode.FreeMode);
+		Do("wait 4", "goto TrafficCar1", "wait 5", "goto TrafficCar2", "wait 5", "goto TrafficCar3", "wait 5", "goto TrafficCar1");
+		Assert.Equal("2", Text("LivesText"));
+		Game(5, 0, GameMode.FreeMode);
+		Do("wait 4", "goto TrafficCar1", "wait 5", "goto TrafficCar2", "wait 5", "goto TrafficCar3");
+		Assert.Equal("1", Text("LivesText"));
 	}
 
 	[Fact]
