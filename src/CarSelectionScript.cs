@@ -129,8 +129,8 @@ public class CarSelectionScript : UnityEngine.MonoBehaviour
 		CarBuyButton.TouchDown_Click_Event += CarBuyButtonClick;
 		CarBuyButton.gameObject.SetActive(false);
 		
-		LockedDialog = UnityEngine.GameObject.Find("LockedDialog").gameObject;
-		LockedDialogOkButton = UnityEngine.GameObject.Find("LockedDialogOkButton").gameObject;
+		LockedDialog = UnityEngine.GameObject.Find("LockedDialog");
+		LockedDialogOkButton = UnityEngine.GameObject.Find("LockedDialogOkButton");
 		LockedDialogOkButton.GetComponent<DialogButton>().TouchDown_Click_Event += LockedDialogOkButton_OnClick;
 		LockedDialog.SetActive(false);
 		
@@ -226,15 +226,15 @@ public class CarSelectionScript : UnityEngine.MonoBehaviour
 	{
 		LockedDialog.SetActive(true);
 		// Select and Back stay disabled until the dialog's OK button re-enables them.
-		SelectButton.GetComponent<DialogButton>().SetActive(false);
-		BackButton.GetComponent<DialogButton>().SetActive(false);
+		SelectButton.SetActive(false);
+		BackButton.SetActive(false);
 	}
 	public void LockedDialogOkButton_OnClick(UnityEngine.GameObject sender)
 	{
 		ButtonSoundObject.audio.Play();
 		LockedDialog.SetActive(false);
-		SelectButton.GetComponent<DialogButton>().SetActive(true);
-		BackButton.GetComponent<DialogButton>().SetActive(true);
+		SelectButton.SetActive(true);
+		BackButton.SetActive(true);
 	}
 
 	public void NextCarButton_ClickListener(UnityEngine.GameObject sender)

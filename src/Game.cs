@@ -144,7 +144,7 @@ public class Game : MonoBehaviour
 		
 		// TEXTS
 		text_gametime = GameObject.Find("text_gametime").GetComponent<TextMesh>();
-		text_gamecash = GameObject.Find("text_gamecash").GetComponent<TextMesh>() as TextMesh;
+		text_gamecash = GameObject.Find("text_gamecash").GetComponent<TextMesh>();
 		
 		// The full-screen black overlay starts fully transparent.
 		GameObject.Find("Black").renderer.material.color = new Color(0f,0f,0f,0f);
@@ -218,7 +218,7 @@ public class Game : MonoBehaviour
 	/// </summary>
 	public void ShowObjectiveDialog()
 	{
-		Objectives objData =   GameObject.Find("Objectives").GetComponent<Objectives>() as Objectives;
+		Objectives objData =   GameObject.Find("Objectives").GetComponent<Objectives>();
 		
 		objectivesDialog.CrossButton.TouchDown_Click_Event += new Action<GameObject>(this.CrossButtonClick);
 		objectivesDialog.SetText(objData.GetObjectiveTitle());
@@ -395,7 +395,7 @@ public class Game : MonoBehaviour
 	public  void MissionComplete(){
 		GameConstants.totalCash = GameConstants.totalCash+currentCash;
 		Debug.Log("Total Cash on Mission Complete = "+GameConstants.totalCash);
-		Objectives objData =   GameObject.Find("Objectives").GetComponent<Objectives>() as Objectives;
+		Objectives objData =   GameObject.Find("Objectives").GetComponent<Objectives>();
 		objData.NextLevel();
 		GameConstants.isGameOver = true;
 		
@@ -739,7 +739,7 @@ public class Game : MonoBehaviour
 	Timer CreateTimer( int delay_  ){
 		
 		// clone the "Timer" game object
-		GameObject gameObject = (GameObject)Instantiate(GameObject.Find("Timer").gameObject, Vector3.zero, Quaternion.identity);
+		GameObject gameObject = (GameObject)Instantiate(GameObject.Find("Timer"), Vector3.zero, Quaternion.identity);
 		Timer timer = gameObject.GetComponent("Timer") as Timer;
 		timer.SetTimeDuration(delay_);
 	

@@ -88,7 +88,7 @@ public class GameOverDialog : MonoBehaviour{
 
         RestartButton.Reset();
 
-		Debug.Log(("Level Success: "+GameConstants.levelNo+"   "+GameConstants.totalLevels));
+		Debug.Log("Level Success: "+GameConstants.levelNo+"   "+GameConstants.totalLevels);
 
 		// On the last level (levelNo is at least totalLevels - 1) no next level exists. For
 		// example, with 10 levels, index 9 moves Restart into Next's position and hides Next.

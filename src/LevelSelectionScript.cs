@@ -72,11 +72,11 @@ public class LevelSelectionScript : MonoBehaviour {
 
 				LevelText = GameObject.Find ("LevelText").GetComponent<TextMesh> ();
 
-				LockedDialog = GameObject.Find ("LockedDialog").gameObject;
+				LockedDialog = GameObject.Find ("LockedDialog");
 
 
 
-				LockedDialogOkButton = GameObject.Find ("LockedDialogOkButton").gameObject;
+				LockedDialogOkButton = GameObject.Find ("LockedDialogOkButton");
 
 				LockedDialogOkButton.GetComponent<DialogButton> ().TouchDown_Click_Event += new System.Action<UnityEngine.GameObject> (LockedDialogOkButton_OnClick);
 
@@ -133,7 +133,7 @@ public class LevelSelectionScript : MonoBehaviour {
 
 					for(int i=0;i<count;i++)
 					{
-						Destroy(Locks[i].gameObject);
+						Destroy(Locks[i]);
 					}
 				}
 		}
@@ -231,7 +231,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		Vector3 currentPosition = cam.ScreenToWorldPoint (currentScreenPoint) + offset;
 		
 		// Only x moves, clamped between the first LevelLength child's world x and -100.
-		transform.position = new Vector3 (Mathf.Clamp (currentPosition.x, LevelLength.transform.GetChild (0).transform.position.x, -100f), transform.position.y, transform.position.z);
+		transform.position = new Vector3 (Mathf.Clamp (currentPosition.x, LevelLength.transform.GetChild (0).position.x, -100f), transform.position.y, transform.position.z);
 		
 		OnMouseDown ();
 		}

@@ -205,7 +205,7 @@ public	class MainMenuScript : MonoBehaviour
 			int count =buttonList.Length;
 			
 			for(int i=0;i<count;i++)
-				buttonList[i].gameObject.GetComponent<DialogButton>().SetActive(false);
+				buttonList[i].GetComponent<DialogButton>().SetActive(false);
 			
 			
 		}
@@ -220,7 +220,7 @@ public	class MainMenuScript : MonoBehaviour
 		
 		lockedMissionDialog.SetActive(false);
 		for(int i=0;i<count;i++)
-			buttonList[i].gameObject.GetComponent<DialogButton>().SetActive(true);
+			buttonList[i].GetComponent<DialogButton>().SetActive(true);
 		
 	}
 	
@@ -241,7 +241,7 @@ public	class MainMenuScript : MonoBehaviour
 			removeAdsButton.gameObject.GetComponent<BoxCollider> ().enabled = false;
 			if (restoreButton != null)
 				restoreButton.gameObject.GetComponent<BoxCollider> ().enabled = false;			
-			PlayButton.gameObject.GetComponent<BoxCollider> ().enabled = false;
+			PlayButton.GetComponent<BoxCollider> ().enabled = false;
 			GameObject MoreButton= GameObject.Find("MoreButton");
 			MoreButton.GetComponent<BoxCollider> ().enabled = false;
 			if (PlayerPrefs.GetInt (MoPubAds._RemoveAdPrefs) != 1) {
@@ -262,7 +262,7 @@ public	class MainMenuScript : MonoBehaviour
 		removeAdsButton.gameObject.GetComponent<BoxCollider> ().enabled = true;
 		if (restoreButton != null)
 			restoreButton.gameObject.GetComponent<BoxCollider> ().enabled = true;	
-		PlayButton.gameObject.GetComponent<BoxCollider> ().enabled = true;
+		PlayButton.GetComponent<BoxCollider> ().enabled = true;
 		GameObject MoreButton= GameObject.Find("MoreButton");
 		MoreButton.GetComponent<BoxCollider> ().enabled = true;
 		

@@ -39,7 +39,7 @@ public class MissionStatDialog : MonoBehaviour
         objectiveAudioSource.maxDistance = 10000;
         // ObjectiveTick is looked up across the whole scene by name. The two objective sprites
         // must be children of this object.
-        TickSprite = GameObject.Find("ObjectiveTick").gameObject;
+        TickSprite = GameObject.Find("ObjectiveTick");
         CurrentObjectiveSprite = transform.FindChild("CurrentObjectiveSprite").gameObject;
         NextObjectiveSprite = transform.FindChild("NextObjectiveSprite").gameObject;
 

@@ -26,7 +26,7 @@ public class PickPoint : MonoBehaviour
 	void Start () 
 	{
 		if(objectiveScript.GetTrafficVisibleState() == 0)
-			GameObject.FindGameObjectWithTag("TotalTraffic").gameObject.SetActive(false);
+			GameObject.FindGameObjectWithTag("TotalTraffic").SetActive(false);
 		Debug.Log("Mission Value = " + objectiveScript.GetMissionValues().Length);
 		blackBg = GameObject.Find("Black");   
 		
@@ -180,7 +180,7 @@ public class PickPoint : MonoBehaviour
 					{
 						animations[i].transform.parent = car.transform;
 							animations[i].transform.position = car.transform.position;
-						animations[i].transform.rotation = previousPoint_.transform.rotation;
+						animations[i].transform.rotation = previousPoint_.rotation;
 						animations[i].gameObject.SetActive(true);
 						animations[i].Play("Drop");
 						
@@ -215,7 +215,7 @@ public class PickPoint : MonoBehaviour
 				}
 				// All siblings are reactivated before the whole group is hidden, so the group
 				// comes back complete when it is shown again.
-				Transform parent = previousPoint_.transform.parent;
+				Transform parent = previousPoint_.parent;
 				childs = parent.childCount;
 				for(int i = 0; i < childs; i++)
 				{
@@ -242,8 +242,8 @@ public class PickPoint : MonoBehaviour
 				int childs = previousPoint_.childCount;
 				// The car snaps to the point's x and z but keeps its own height, so it does not
 				// sink into or float above the ground.
-				car.transform.position = new Vector3(previousPoint_.transform.position.x, car.transform.position.y, previousPoint_.transform.position.z);
-				car.transform.rotation = previousPoint_.transform.rotation;
+				car.transform.position = new Vector3(previousPoint_.position.x, car.transform.position.y, previousPoint_.position.z);
+				car.transform.rotation = previousPoint_.rotation;
 				car.steer = 0f;
 				// A fixed throttle rolls the car into the station for 1.5 s before
 				// StopCarInServiceStation halts it.
@@ -251,7 +251,7 @@ public class PickPoint : MonoBehaviour
 				
 				StartCoroutine(StopCarInServiceStation(1.5f));
 				
-				Transform parent = previousPoint_.transform.parent;
+				Transform parent = previousPoint_.parent;
 				childs = parent.childCount;
 				for(int i = 0; i < childs; i++)
 				{
@@ -283,7 +283,7 @@ public class PickPoint : MonoBehaviour
 						
 						animations[i].transform.position = car.transform.position;
 						
-						animations[i].transform.rotation = previousPoint_.transform.rotation;
+						animations[i].transform.rotation = previousPoint_.rotation;
 						animations[i].gameObject.SetActive(true);
 						animations[i].Play("Drop");
 						
@@ -295,7 +295,7 @@ public class PickPoint : MonoBehaviour
 					}
 				}
 
-				Transform parent = previousPoint_.transform.parent;
+				Transform parent = previousPoint_.parent;
 				int childs = parent.childCount;
 				for(int i = 0; i < childs; i++)
 				{
@@ -329,7 +329,7 @@ public class PickPoint : MonoBehaviour
 			
 			int childs = previousPoint_.childCount;
 			
-			Transform parent = previousPoint_.transform.parent;
+			Transform parent = previousPoint_.parent;
 			childs = parent.childCount;
 			for(int i = 0; i < childs; i++)
 			{
@@ -350,7 +350,7 @@ public class PickPoint : MonoBehaviour
 			Controllers.SetActive(false);
 			
 			int childs = previousPoint_.childCount;
-			Transform parent = previousPoint_.transform.parent;
+			Transform parent = previousPoint_.parent;
 			childs = parent.childCount;
 			for(int i = 0; i < childs; i++)
 			{
@@ -368,7 +368,7 @@ public class PickPoint : MonoBehaviour
 			Controllers.SetActive(false);
 			
 			int childs = previousPoint_.childCount;
-			Transform parent = previousPoint_.transform.parent;
+			Transform parent = previousPoint_.parent;
 			childs = parent.childCount;
 			for(int i = 0; i < childs; i++)
 			{
@@ -386,7 +386,7 @@ public class PickPoint : MonoBehaviour
 			Controllers.SetActive(false);
 			
 			int childs = previousPoint_.childCount;
-			Transform parent = previousPoint_.transform.parent;
+			Transform parent = previousPoint_.parent;
 			childs = parent.childCount;
 			for(int i = 0; i < childs; i++)
 			{
@@ -502,7 +502,7 @@ public class PickPoint : MonoBehaviour
 			BasePoint point = previusPoint.GetComponent<BasePoint>();
 			if(point.hasChildren == true)
 			{
-				Transform parent = previusPoint.transform.parent;
+				Transform parent = previusPoint.parent;
 				int childs = parent.childCount;
 				for(int i = 0; i < childs; i++)
 				{
