@@ -22,7 +22,6 @@ public class DetectThiefScript : MonoBehaviour {
 	{
 		Vector3 rayOrigin = transform.position;
 		Vector3 rayDirection = transform.forward;
-		Vector3 rayDirection1 = transform.right;
 		RaycastHit  hit;
 		// Only the forward ray is cast, up to 100 units; a thief car hit by it stops and counts as
 		// caught.

@@ -379,8 +379,7 @@ public class Game : MonoBehaviour
 	/// </summary>
 	public void CalculateTime(){
 		seconds = gameTimer.GetElapsedTime();
-		int temp = ss-seconds;
-		if(temp <= 0){
+		if(ss-seconds <= 0){
 			if(mm!=0){
 				ss+=60; mm--;
 			}

@@ -310,8 +310,6 @@ public class LevelSelectionScript : MonoBehaviour {
 
 								} else {
 
-										Vector3 pos = hit.collider.transform.position;
-
 										// levelNo is zero-based and the names use levelNo + 1.
 										// Tagging 0 gives "Level 1", sprite "1-2" and icon "lvl1".
 										GameConstants.levelNo = hit.collider.GetComponent<LevelCheck> ().tagging;

@@ -239,7 +239,6 @@ public class PickPoint : MonoBehaviour
 				Camera.main.GetComponent<SmoothFollowCSharp>().rotationOffset = -200;
 				Camera.main.GetComponent<SmoothFollowCSharp>().distance = 25f;
 				
-				int childs = previousPoint_.childCount;
 				// The car snaps to the point's x and z but keeps its own height, so it does not
 				// sink into or float above the ground.
 				car.transform.position = new Vector3(previousPoint_.position.x, car.transform.position.y, previousPoint_.position.z);
@@ -252,7 +251,7 @@ public class PickPoint : MonoBehaviour
 				StartCoroutine(StopCarInServiceStation(1.5f));
 				
 				Transform parent = previousPoint_.parent;
-				childs = parent.childCount;
+				int childs = parent.childCount;
 				for(int i = 0; i < childs; i++)
 				{
 					parent.GetChild(i).gameObject.SetActive(true);
@@ -327,10 +326,8 @@ public class PickPoint : MonoBehaviour
 			Camera.main.GetComponent<SmoothFollowCSharp>().rotationOffset = -200;
 			Camera.main.GetComponent<SmoothFollowCSharp>().distance = 25f;
 			
-			int childs = previousPoint_.childCount;
-			
 			Transform parent = previousPoint_.parent;
-			childs = parent.childCount;
+			int childs = parent.childCount;
 			for(int i = 0; i < childs; i++)
 			{
 				parent.GetChild(i).gameObject.SetActive(true);
@@ -349,9 +346,8 @@ public class PickPoint : MonoBehaviour
 			car.PauseCar();
 			Controllers.SetActive(false);
 			
-			int childs = previousPoint_.childCount;
 			Transform parent = previousPoint_.parent;
-			childs = parent.childCount;
+			int childs = parent.childCount;
 			for(int i = 0; i < childs; i++)
 			{
 				parent.GetChild(i).gameObject.SetActive(true);
@@ -367,9 +363,8 @@ public class PickPoint : MonoBehaviour
 			car.PauseCar();
 			Controllers.SetActive(false);
 			
-			int childs = previousPoint_.childCount;
 			Transform parent = previousPoint_.parent;
-			childs = parent.childCount;
+			int childs = parent.childCount;
 			for(int i = 0; i < childs; i++)
 			{
 				parent.GetChild(i).gameObject.SetActive(true);
@@ -385,9 +380,8 @@ public class PickPoint : MonoBehaviour
 			car.PauseCar();
 			Controllers.SetActive(false);
 			
-			int childs = previousPoint_.childCount;
 			Transform parent = previousPoint_.parent;
-			childs = parent.childCount;
+			int childs = parent.childCount;
 			for(int i = 0; i < childs; i++)
 			{
 				parent.GetChild(i).gameObject.SetActive(true);
