@@ -6,7 +6,7 @@ public class DetectThiefScript : MonoBehaviour {
 	public bool isTrafficCollided;
 	[HideInInspector]
 	public bool isThiefCaught;
-	private int timeLeft;
+	private int hitCooldown;
 	private CarDriving carDrivingScriptObj;
 	private Game gameScriptObj;
 	// Use this for initialization
@@ -14,7 +14,7 @@ public class DetectThiefScript : MonoBehaviour {
 	{
 		carDrivingScriptObj=transform.GetComponent<CarDriving>();//Get carDrivingScript obj
 		gameScriptObj=transform.GetComponent<Game>();//Get gameScript obj
-		timeLeft = 0;
+		hitCooldown = 0;
 	}
 	
 	// Update is called once per frame
@@ -56,9 +56,9 @@ public class DetectThiefScript : MonoBehaviour {
 			transform.audio.Play();
 			if(GameConstants.levelNo==1 || GameConstants.levelNo==2 || GameConstants.levelNo==3 || GameConstants.levelNo==4 )
 			{
-				// timeLeft works as a cooldown: while it is 1, traffic hits in levels 1-4 are
-				// ignored until timeFunction clears it.
-				if(timeLeft==0)
+				// While hitCooldown is 1, traffic hits in levels 1-4 are ignored until EndCooldown
+				// clears it.
+				if(hitCooldown==0)
 				{
 					GameConstants.TrafficCollisionCount++;
 					// The third counted hit pauses the car and restarts the count.
@@ -68,14 +68,14 @@ public class DetectThiefScript : MonoBehaviour {
 						isTrafficCollided=true;
 						carDrivingScriptObj.PauseCar();
 						GameConstants.TrafficCollisionCount=0;
-						timeLeft = 1;
-						StartCoroutine(timeFunction());
+						hitCooldown = 1;
+						StartCoroutine(EndCooldown());
 					}
 					else
 					{
 						gameScriptObj.ReduceLife(GameConstants.TrafficCollisionCount,GameConstants.levelNo);//Reduce Life
-						timeLeft = 1;
-						StartCoroutine(timeFunction());
+						hitCooldown = 1;
+						StartCoroutine(EndCooldown());
 					}
 				}
 			}
@@ -90,14 +90,14 @@ public class DetectThiefScript : MonoBehaviour {
 					isTrafficCollided=true;
 					carDrivingScriptObj.PauseCar();
 					GameConstants.TrafficCollisionCount=0;					
-					timeLeft = 1;
-					StartCoroutine(timeFunction());
+					hitCooldown = 1;
+					StartCoroutine(EndCooldown());
 				}
-				else if(timeLeft==0)
+				else if(hitCooldown==0)
 				{
 					gameScriptObj.ReduceLife(GameConstants.TrafficCollisionCount,GameConstants.levelNo);//Reduce Life
-					timeLeft = 1;
-					StartCoroutine(timeFunction());
+					hitCooldown = 1;
+					StartCoroutine(EndCooldown());
 				}
 			}
 			//Police Dies. No many chances
@@ -113,10 +113,10 @@ public class DetectThiefScript : MonoBehaviour {
 	/// <summary>
 	/// Clears the cooldown five seconds after a counted hit.
 	/// </summary>
-	private IEnumerator timeFunction()
+	private IEnumerator EndCooldown()
 	{
 		yield return new WaitForSeconds(5.0f);
 		Debug.Log("Co Routine Start");
-		timeLeft = 0;
+		hitCooldown = 0;
 	}
 }

@@ -122,7 +122,7 @@ public class Game : MonoBehaviour
 		pauseDialog = GameObject.Find("PauseDialog").GetComponent<PauseDialog>();
 		pauseDialog.ResumeButton.TouchDown_Click_Event += new Action<GameObject>(this.ResumeButtonClickListener);
 		pauseDialog.RestartButton.TouchDown_Click_Event += new Action<GameObject>(this.RestartButtonClickListener);
-		pauseDialog.HomeButton.TouchDown_Click_Event += new Action<GameObject>(this.HomeButton1ClickListener);
+		pauseDialog.HomeButton.TouchDown_Click_Event += new Action<GameObject>(this.PauseHomeButtonClickListener);
 		pauseDialog.SetActive(false);
 		
 		Controllers = GameObject.Find("Controller");
@@ -605,7 +605,7 @@ public class Game : MonoBehaviour
 	}
 	
 	// HOME BUTTON OF PAUSE DIALOG
-	public void HomeButton1ClickListener(GameObject sender)
+	public void PauseHomeButtonClickListener(GameObject sender)
 	{
 		PlayButtonSound();
 		Time.timeScale = 1;
@@ -733,14 +733,14 @@ public class Game : MonoBehaviour
 	
 	
 	/// <summary>
-	/// delay_ is passed to the clone's Timer. The clone itself is never destroyed here.
+	/// delay is passed to the clone's Timer. The clone itself is never destroyed here.
 	/// </summary>
-	Timer CreateTimer( int delay_  ){
+	Timer CreateTimer( int delay  ){
 		
 		// clone the "Timer" game object
-		GameObject gameObject = (GameObject)Instantiate(GameObject.Find("Timer"), Vector3.zero, Quaternion.identity);
-		Timer timer = gameObject.GetComponent("Timer") as Timer;
-		timer.SetTimeDuration(delay_);
+		GameObject timerObject = (GameObject)Instantiate(GameObject.Find("Timer"), Vector3.zero, Quaternion.identity);
+		Timer timer = timerObject.GetComponent("Timer") as Timer;
+		timer.SetTimeDuration(delay);
 	
 		return timer;	
 	}
@@ -757,17 +757,17 @@ public class Game : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// RemainingLife is really the number of lives used so far. For example, in levels 1 to 4, 1
-	/// shows 2 left. The level groups must match those in Start.
+	/// livesUsed is the number of lives used so far. For example, in levels 1 to 4, 1 shows 2
+	/// left. The level groups must match those in Start.
 	/// </summary>
-	public void ReduceLife(int RemainingLife , int levelNumber)
+	public void ReduceLife(int livesUsed , int levelNumber)
 	{
 		Debug.Log ("Reduce Life Called");
-		Debug.Log("Remaining Lives: "+RemainingLife);
+		Debug.Log("Remaining Lives: "+livesUsed);
 		
 		if(levelNumber == 1 || levelNumber == 2 || levelNumber == 3 || levelNumber == 4)
 		{
-			switch(RemainingLife)
+			switch(livesUsed)
 			{
 			case 1:
 				LivesTextObject.GetComponent<TextMesh>().text = 2+"";
@@ -782,7 +782,7 @@ public class Game : MonoBehaviour
 		}
 		else if(levelNumber == 5 || levelNumber == 6 || levelNumber == 7 || levelNumber == 8)
 		{
-			switch(RemainingLife)
+			switch(livesUsed)
 			{
 			case 1:
 				LivesTextObject.GetComponent<TextMesh>().text = 1+"";
@@ -797,7 +797,7 @@ public class Game : MonoBehaviour
 		}
 		else
 		{
-			switch(RemainingLife)
+			switch(livesUsed)
 			{
 			case 1:
 				LivesTextObject.GetComponent<TextMesh>().text = 0+"";

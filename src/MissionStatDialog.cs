@@ -100,7 +100,7 @@ public class MissionStatDialog : MonoBehaviour
         StartCoroutine(Complete(3.0f));
     }
 
-    public void ShowNextObjective(string currentObjectiveText, string NextObjectiveText)
+    public void ShowNextObjective(string currentObjectiveText, string nextObjectiveText)
     {
 		// Reset first, so this show starts from the captured layout rather than from where the
 		// last animation left the sprites.
@@ -111,7 +111,7 @@ public class MissionStatDialog : MonoBehaviour
         // F2, not here.
         iTween.ScaleTo(CurrentObjectiveSprite, iTween.Hash("x", CurrentObjectiveSpriteScaleOld.x - 0.1f, "y", CurrentObjectiveSpriteScaleOld.y - 0.1f, "time", 0.4f, "easetype", iTween.EaseType.easeOutBounce, "oncomplete", "F1", "oncompletetarget", gameObject));
 
-        text_next.text = NextObjectiveText;
+        text_next.text = nextObjectiveText;
         text_current.text = currentObjectiveText;
         objectiveAudioSource.PlayOneShot(objectiveSoundClip);
     }

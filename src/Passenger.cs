@@ -5,7 +5,7 @@ using UnityEngine;
 /// ahead every frame.
 /// </summary>
 public class Passenger : MonoBehaviour {
-    bool starWalking;
+    bool isWalking;
     bool isDropped;
     GameObject target;
 
@@ -16,7 +16,7 @@ public class Passenger : MonoBehaviour {
 
     public void Walk(GameObject target_)
     {
-        starWalking = true;
+        isWalking = true;
         // Uses the legacy Animation component, which needs a clip named "Walk".
         animation.Play("Walk");
         target = target_;
@@ -43,7 +43,7 @@ public class Passenger : MonoBehaviour {
         }
 
 
-        if (starWalking)
+        if (isWalking)
         {
             RaycastHit[] hits;
             // The ray starts 2.5 units above the pivot and reaches 40 units. The partner moves
@@ -73,7 +73,7 @@ public class Passenger : MonoBehaviour {
                         {
                             OnWalkCompleteEvent(this.gameObject);
                         }
-                        starWalking = false;
+                        isWalking = false;
 
                     }
                 }

@@ -110,7 +110,7 @@ public class PickPoint : MonoBehaviour
 	/// Called when the car reaches a point. With three mission values, calls at pointIndex 0 and 1
 	/// load the next objective. The call at 2 completes the mission and leaves pointIndex at 3.
 	/// </summary>
-	public void NextPoint(Transform previousPoint_, int tagg)
+	public void NextPoint(Transform previousPoint_, int tagging)
 	{
 		previusPoint = previousPoint_;
 			Debug.Log("Mission Value = " + objectiveScript.GetMissionValues().Length);
@@ -144,7 +144,7 @@ public class PickPoint : MonoBehaviour
 			}
 			// Marking the point checked stops the search below from picking the same point again.
 			previousPoint_.GetComponent<BasePoint>().isChecked = true;
-			if(tagg == 1)
+			if(tagging == 1)
 			{
 				currentObjectiveText = "Good Job. Partner Picked.";
 				pickPointCount = 0;
@@ -162,7 +162,7 @@ public class PickPoint : MonoBehaviour
 					animations[i].gameObject.GetComponent<Passenger>().OnWalkCompleteEvent += new System.Action<GameObject>(OnWalkCompleteEventListener);
 				}
 			}
-			else if(tagg == 2)
+			else if(tagging == 2)
 			{
 				currentObjectiveText = "Well Done. Partner Dropped at destination.";
 				car.gameObject.GetComponent<Game>().SetCash(90);
@@ -196,7 +196,7 @@ public class PickPoint : MonoBehaviour
 				StartCoroutine(EndDropPassengerCoroutine(5));
 			}
 			
-			else if(tagg == 3)
+			else if(tagging == 3)
 			{
 				currentObjectiveText = " Fuel Re-Filled";
 				car.gameObject.GetComponent<Game>().SetCash(60);
@@ -228,7 +228,7 @@ public class PickPoint : MonoBehaviour
 				iTween.FadeTo(blackBg, iTween.Hash("time", 0.5f, "alpha", 1, "oncomplete", "AdjustCarPositionOnPetrolPump", "oncompleteparams", list[Random.Range(0, list.Count)], "oncompletetarget", gameObject));	
 			}
 			
-			else if(tagg == 4)
+			else if(tagging == 4)
 			{
 				currentObjectiveText = "Car Repaired";
 				car.gameObject.GetComponent<Game>().SetCash(200);
@@ -258,10 +258,10 @@ public class PickPoint : MonoBehaviour
 				}
 				parent.gameObject.SetActive(false);
 			}
-			else if(tagg == 5 || tagg == 6)
+			else if(tagging == 5 || tagging == 6)
 			{
 				currentObjectiveText = "Partner dropped at the Hospital";
-				if(tagg == 5)
+				if(tagging == 5)
 				{
 					currentObjectiveText = "Partner dropped at the shopping mall";
 				}
@@ -302,7 +302,7 @@ public class PickPoint : MonoBehaviour
 				}
 				parent.gameObject.SetActive(false);
 			}
-			else if(tagg == 7)
+			else if(tagging == 7)
 			{
 				
 				currentObjectiveText = "Gold Bag Theft";
@@ -313,7 +313,7 @@ public class PickPoint : MonoBehaviour
 			isGoldBagPickedByCar = false;
 				StartCoroutine(EndDropPassengerCoroutine(3));
 			}
-		else if(tagg == 8)
+		else if(tagging == 8)
 		{
 			
 			currentObjectiveText = "cash Recieved on Bank !";
@@ -338,7 +338,7 @@ public class PickPoint : MonoBehaviour
 			StartCoroutine(StopCarInServiceStation(1.5f));
 		}
 
-		else if(tagg == 9)
+		else if(tagging == 9)
 		{
 			
 			currentObjectiveText = "Thief Car Has Been Caught By Police !";
@@ -355,7 +355,7 @@ public class PickPoint : MonoBehaviour
 			parent.gameObject.SetActive(false);
 			StartCoroutine(StopCarInServiceStation(0));
 		}
-		else if(tagg == 10)
+		else if(tagging == 10)
 		{
 			
 			currentObjectiveText = "Thief Car Has Been Caught By Police !";
@@ -372,7 +372,7 @@ public class PickPoint : MonoBehaviour
 			parent.gameObject.SetActive(false);
 			StartCoroutine(StopCarInServiceStation(0));
 		}
-		else if(tagg == 11)
+		else if(tagging == 11)
 		{
 			
 			currentObjectiveText = "Thief Car Has Been Caught By Police !";
@@ -594,18 +594,18 @@ public class PickPoint : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After the wait the car is stopped with zero throttle. It is then resumed 0.1 s later by the
-	/// second coroutine, which also restores the camera and the controls.
+	/// After the wait the car is stopped with zero throttle. It is then resumed 0.1 s later by
+	/// ResumeCarFromServiceStation, which also restores the camera and the controls.
 	/// </summary>
 	IEnumerator StopCarInServiceStation(float time)
 	{
 		yield return new WaitForSeconds(time);
 		car.isStopped = true;
 		car.throttle = 0f;
-		StartCoroutine(StopCarInServiceStation2(0.1f));
+		StartCoroutine(ResumeCarFromServiceStation(0.1f));
 	}
 	
-	IEnumerator StopCarInServiceStation2(float time)
+	IEnumerator ResumeCarFromServiceStation(float time)
 	{
 		yield return new WaitForSeconds(time);
 		car.ResumeCar();
