@@ -125,7 +125,7 @@ public static class GameScene
 		GameObject objectives = Obj("Objectives", manager.GamePlayObject, 0f, 0f);
 		var levels = objectives.AddComponent<Objectives>();
 		objectives.AddComponent<Level>();
-		for(int i = 1; i <= 12; i++)
+		for(int i = 1; i <= GameConstants.totalLevels; i++)
 		{
 			Obj("CarPoint" + i, manager.CarPoints, 40f * (i - 1), 0.5f);
 			GameObject level = Off(Obj("Level" + i, objectives, 40f * (i - 1), 0f));

@@ -63,7 +63,7 @@ public static class MenuScene
 		Camera levelCamera = Cam("LevelCamera", levels, -100f, 0f, -10f, 0f);
 		GameObject strip = Obj("Levels", levels, -100f, 0f);
 		Box(strip, new Vector3(10.5f, 0f, -1f), new Vector3(36f, 3f, 0.1f));
-		for(int i = 1; i <= 12; i++)
+		for(int i = 1; i <= GameConstants.totalLevels; i++)
 		{
 			GameObject tile = Obj("Level" + i, strip, -9f + 3f * i, 0f, 0f, "Level");
 			tile.AddComponent<SpriteRenderer>();

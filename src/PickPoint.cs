@@ -47,8 +47,8 @@ public class PickPoint : MonoBehaviour
 		
 		Controllers = GameObject.Find("Controller");
 		
-		// The Objectives reference is replaced with the parent's component here, but line 32 has
-		// already used the inspector-assigned one, so both must be set.
+		// The Objectives reference is replaced with the parent's component here, but the traffic
+		// check at the top of Start has already used the inspector-assigned one, so both must be set.
 		objectiveScript = transform.parent.GetComponent<Objectives>();
 		car = objectiveScript.GetCar();
 
@@ -205,7 +205,7 @@ public class PickPoint : MonoBehaviour
 				int childs = previousPoint_.childCount;
 				ArrayList list = new ArrayList();
 				// The pump needs at least one child named "pumpPoint". If there is none, the
-				// random pick on line 197 indexes an empty list.
+				// random pick below indexes an empty list.
 				for(int i = 0; i < childs; i++)
 				{
 					if(previousPoint_.GetChild(i).name == "pumpPoint")
